@@ -57,7 +57,7 @@ public static class Program {
 		string fills = string.Join(", ", Engine.scene.Select(o => o.GetComponent<FillingBehavior>()).Where(f => f != null)
 			.Select(f => f.fillObjects.Count(o => o.activeSelf) + (f.letra.activeSelf ? " letter" : "")));
 		return F("{0} | stage {1} | camera {2:0%} {3} | locks {4} | fills {5} | ending{6}{7}{8}{9} | HUD \"{10}\"", Engine.level, ending.watcher.currentStage,
-			path.percentage, path.isPlaying ? "playing" : "stopped", locks, fills, ending.active ? " active" : "", ending.accepting.activeSelf ? " accepting" : "",
+			path.percentage, path.isPlaying && ending.animator.activeSelf ? "moving" : "stopped", locks, fills, ending.active ? " active" : "", ending.accepting.activeSelf ? " accepting" : "",
 			ending.complete ? " complete" : "", ending.message.activeSelf ? ", message shown" : "", ending.watcher.timer.text.text);
 	}
 

@@ -100,7 +100,7 @@ public class GameTests {
 	[Fact]
 	public void ChainedLockNeedsTheOneBeforeAndStillMouseDrains () {
 		Lock[] locks = Temple();
-		Play(1, true, W);
+		Play(1, true, Alpha1, W);
 		Assert.Equal(0, locks[1].time);
 		OpenLocks(1);
 		Play(1, true, Alpha1, W);
