@@ -29,7 +29,7 @@ namespace obvavan.TeaTime
 
 		public TeaTime Add(float time)
 		{
-			return Append(new ttTask { time = time, yieldInstruction = new WaitForSeconds(time) });
+			return Append(new ttTask { yieldInstruction = new WaitForSeconds(time) });
 		}
 
 		public TeaTime Loop(float time, Action<ttHandler> callback)
