@@ -151,8 +151,8 @@ public class Lock : MonoBehaviour {
 		}
 
 		// With the mouse still, time drains at the frame rate and active clears at 0. This does
-		// not happen while the next lock has progress.
-		if(!mouseMovement && next != null && next.time <= 0)
+		// not happen while the next lock has progress. The first lock drains in its own branch above.
+		if(!mouseMovement && next != null && next.time <= 0 && previous != null)
 		{
 			if(time > 0)
 			{

@@ -102,6 +102,8 @@ public class GameTests {
 		Lock[] locks = Temple();
 		Play(1, true, Alpha1, W);
 		Assert.Equal(0, locks[1].time);
+		Play(0.2f, false, Alpha1);
+		Assert.InRange(locks[0].time, 0.7f, 0.9f);
 		OpenLocks(1);
 		Play(1, true, Alpha1, W);
 		Assert.InRange(locks[1].time, 0.9f, 1.1f);
