@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using obvavan.TeaTime;
@@ -20,15 +19,13 @@ public class PressAnyKeyStuff : MonoBehaviour
 	
 	private void KeyPressedEventHandler()
 	{
-		Action ag = () => {
-			Sounds.g.PlayWelcome();
-			Sounds.g.Fade(0, 5.0f);
-		};
-
 		// Plays the welcome sound and fades the audio, darkens the board for 5 seconds, loads
 		// Temple, then waits int.MaxValue.
 		this.tt("PressAnyKey")
-			.Add(ag)
+			.Add(() => {
+				Sounds.g.PlayWelcome();
+				Sounds.g.Fade(0, 5.0f);
+			})
 			.Loop(5.0f,t => {
 				// Lerp by deltaTime only approaches black and may not reach it within the 5
 				// seconds.
